@@ -1,0 +1,75 @@
+#pragma warning disable 1591
+
+namespace ASP {
+    using Microsoft.CSharp;
+    using System;
+    using System.Drawing.Drawing2D;
+    using System.Web;
+    using System.Web.Caching;
+    using System.Web.Compilation;
+    using System.Web.DynamicData;
+    using System.Web.Hosting;
+    using System.Web.Mail;
+    using System.Web.Management;
+    using System.Web.Profile;
+    using System.Web.Security;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Security.Cryptography;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.WebControls.WebParts;
+    using System.Xml.XPath;
+    using Microsoft.VisualBasic;
+    
+    
+    public class admin_LoveTest_w : global::System.Web.UI.Page, global::System.Web.SessionState.IRequiresSessionState {
+        
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        
+        protected global::ASP.admin_yanz Yanz1;
+        
+        protected global::System.Web.UI.WebControls.Repeater Repeater1;
+        
+        protected global::System.Web.UI.WebControls.Literal Literal1;
+        
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        
+        public my_basic my_b = new my_basic();
+
+        private my_conn my_c = new my_conn();
+
+        public string key = "";
+
+        protected global::System.Web.Profile.DefaultProfile Profile {
+            get {
+                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            }
+        }
+        
+        protected global::System.Web.HttpApplication ApplicationInstance {
+            get {
+                return this.Context.ApplicationInstance;
+            }
+        }
+
+        protected void Page_Load(object sender, EventArgs e) {
+            if (this.Page.IsPostBack) {
+                return;
+            }
+
+            string userId = Request.QueryString["id"].ToString().Replace("'", "''");
+            string where = "u1='" + userId + "'";
+
+            string pageText = "1";
+            try {
+                pageText = Request.QueryString["page"].ToString();
+            } catch {
+            }
+
+            my_b.page_list("sl_Love_test_w", where, "*", "order by id desc", 15, int.Parse(pageText), Repeater1, "LoveTest_w.aspx?page=$page$", Literal1);
+        }
+    }
+}
+
+#pragma warning restore 1591
