@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-public partial class _Default : System.Web.UI.Page
+public partial class bofang : System.Web.UI.Page
 {
     private my_basic my_b = new my_basic();
     private my_conn my_c = new my_conn();

@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 
-public class admin_LoveTest_add : global::System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
+public class admin_daan_table_add : global::System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
     
     protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
     protected global::admin_yanz Yanz1;
@@ -37,7 +37,7 @@ public class admin_LoveTest_add : global::System.Web.UI.Page, System.Web.Session
         }
     }
     
-    public admin_LoveTest_add() {
+    public admin_daan_table_add() {
     }
     
     private static string SafeIdList(string raw) {

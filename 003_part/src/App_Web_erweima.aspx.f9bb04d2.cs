@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.SessionState;
 using System.Web.Profile;
 using System.Web.UI.HtmlControls;
-using New_mystore;
 using System.Data;
 public class Default2 : System.Web.UI.Page, IRequiresSessionState
 {

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-public partial class admin_LoveTest_add : System.Web.UI.Page
+public partial class admin_jie_add : System.Web.UI.Page
 {
     public my_basic my_b = new my_basic();
     my_conn my_c = new my_conn();

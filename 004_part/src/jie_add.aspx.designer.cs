@@ -1,4 +1,4 @@
-public partial class admin_LoveTest_add
+public partial class admin_jie_add
 {
     protected System.Web.UI.HtmlControls.HtmlHead Head1;
     protected admin_yanz Yanz1;

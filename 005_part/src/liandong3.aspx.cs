@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 
-public partial class _Default : System.Web.UI.Page 
+public partial class liandong3 : System.Web.UI.Page 
 {
     /// <summary>
     /// my_c.GetTable runs every list query; my_b.c_string wraps query-string values.

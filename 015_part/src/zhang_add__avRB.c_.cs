@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-public partial class admin_LoveTest_add : System.Web.UI.Page
+public partial class admin_zhang_add : System.Web.UI.Page
 {
     public my_basic my_b = new my_basic();
     my_conn my_c = new my_conn();

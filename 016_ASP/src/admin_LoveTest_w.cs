@@ -27,7 +27,7 @@ namespace ASP {
         
         protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
         
-        protected global::ASP.admin_yanz Yanz1;
+        protected global::admin_yanz Yanz1;
         
         protected global::System.Web.UI.WebControls.Repeater Repeater1;
         

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
-public partial class admin_LoveTest : System.Web.UI.Page
+public partial class admin_zhang : System.Web.UI.Page
 {
     public my_basic my_b = new my_basic();
     my_conn my_c = new my_conn();

@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
 
 
-public partial class admin_LoveTest : System.Web.UI.Page
+public partial class admin_jie : System.Web.UI.Page
 {
     public my_basic my_b = new my_basic();
     private my_conn my_c = new my_conn();
