@@ -81,7 +81,7 @@ public class admin_daan_table_add : global::System.Web.UI.Page, System.Web.Sessi
                 if ((this.type == "del")) {
                     System.Data.DataTable Dt_shipin = this.my_c.GetTable(("select id from sl_daan where id in (" + (SafeIdList(this.Request.QueryString["id"].ToString()) + ")")));
                     for (i = 0; (i < Dt_shipin.Rows.Count); i = (i + 1)) {
-                        this.my_b.del_pic(Dt_shipin.Rows[i]["shipindizhi"].ToString());
+                        this.my_c.genxin(("delete from sl_daan where id=" + Dt_shipin.Rows[i]["id"].ToString()));
                     }
                     this.Response.Redirect(("err.aspx?err=删除答案成功！&errurl=" + (this.my_b.tihuan(("daan_table.aspx?timubianhao=" + (this.Request.QueryString["timubianhao"].ToString() + "")), "&", "alravio123") + "")));
                 }

@@ -136,6 +136,10 @@ public partial class admin_Order_table_add : System.Web.UI.Page
             }
         }
     }
+    protected void Button2_Click(object sender, EventArgs e)
+    {
+        set_youhuiquan(TextBox1.Text);
+    }
     protected void Button1_Click1(object sender, EventArgs e)
     {
 

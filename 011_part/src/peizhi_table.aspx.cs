@@ -68,15 +68,14 @@ public partial class admin_peizhi_table : System.Web.UI.Page
             {
                 where = "classid=" + classid + "";
             }
-            // Only the first page of results comes from this query string. The pager links and the
-            // search button both lead to pinpai_table.aspx, and they do not carry classid.
-            my_b.page_list("sl_peizhi", where, "*", "order by id desc", 40, int.Parse(page), Repeater1, "pinpai_table.aspx?&key=" + HttpUtility.UrlEncode(key) + "&page=$page$", Literal1);
+            // The pager links keep classid and the search key.
+            my_b.page_list("sl_peizhi", where, "*", "order by id desc", 40, int.Parse(page), Repeater1, "peizhi_table.aspx?classid=" + classid + "&key=" + HttpUtility.UrlEncode(key) + "&page=$page$", Literal1);
 
         }
     }
     protected void Button1_Click1(object sender, EventArgs e)
     {
-        Response.Redirect("pinpai_table.aspx?key=" + my_b.c_string(TextBox1.Text) + "");
+        Response.Redirect("peizhi_table.aspx?key=" + my_b.c_string(TextBox1.Text) + "");
     }
     public string getstring(string g1)
     {

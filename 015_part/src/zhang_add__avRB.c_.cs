@@ -33,7 +33,10 @@ public partial class admin_zhang_add : System.Web.UI.Page
             else if (type == "del") //删除
             {
                 DataTable DT = my_c.GetTable("select * from sl_zhang where id in (" + safe_ids(Request.QueryString["id"].ToString()) + ")");
-                my_c.genxin("delete from sl_zhang where id=" + safe_ids(DT.Rows[ii]["id"].ToString()) + "");
+                for (ii = 0; ii < DT.Rows.Count; ii++)
+                {
+                    my_c.genxin("delete from sl_zhang where id=" + safe_ids(DT.Rows[ii]["id"].ToString()) + "");
+                }
                 Response.Redirect("err.aspx?err=删除章成功！&errurl=" + my_b.tihuan("zhang.aspx?kechengbianhao=" + Request.QueryString["kechengbianhao"].ToString() + "", "&", "fzw123") + "");
             }
         }

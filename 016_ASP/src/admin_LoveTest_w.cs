@@ -67,7 +67,7 @@ namespace ASP {
             } catch {
             }
 
-            my_b.page_list("sl_Love_test_w", where, "*", "order by id desc", 15, int.Parse(pageText), Repeater1, "LoveTest_w.aspx?page=$page$", Literal1);
+            my_b.page_list("sl_Love_test_w", where, "*", "order by id desc", 15, int.Parse(pageText), Repeater1, "LoveTest_w.aspx?id=" + HttpUtility.UrlEncode(Request.QueryString["id"]) + "&page=$page$", Literal1);
         }
     }
 }

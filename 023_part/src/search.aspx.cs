@@ -29,6 +29,8 @@ public partial class search : System.Web.UI.Page
         if (!this.Page.IsPostBack)
         {
             my_h.search = my_b.set_url_css(set_str(Request.QueryString.ToString()));
+            string value = System.IO.File.ReadAllText(HttpContext.Current.Request.PhysicalApplicationPath + "/template/" + System.Configuration.ConfigurationSettings.AppSettings["template"].ToString() + "/search.html", System.Text.Encoding.Default);
+            Response.Write(this.my_h.Single_page(value));
         }
     }
 }

@@ -32,7 +32,7 @@ public partial class admin_LoveTest_h : System.Web.UI.Page
             catch
             {
             }
-            my_b.page_list("sl_Love_test_h", sqlwhere, "*", "order by id desc", 15, int.Parse(page), Repeater1, "LoveTest_w.aspx?page=$page$", Literal1);
+            my_b.page_list("sl_Love_test_h", sqlwhere, "*", "order by id desc", 15, int.Parse(page), Repeater1, "LoveTest_h.aspx?id=" + HttpUtility.UrlEncode(Request.QueryString["id"]) + "&page=$page$", Literal1);
         }
     }
 }

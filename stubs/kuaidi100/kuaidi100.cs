@@ -31,7 +31,7 @@ class kuaidi100
                 var lines = File.ReadAllLines(args[1]).Select(l => l.Split('|'))
                     .Where(f => f.Length == 4 && f[0] == com && f[1] == nu).OrderBy(f => DateTime.Parse(f[2])).ToList();
                 answer = lines.Count == 0 ? "查询无结果，请检查快递公司编码和单号"
-                    : "<table>" + string.Concat(lines.Select(f => "<tr><td>" + f[2] + "</td><td>" + WebUtility.HtmlEncode(f[3]) + "</td></tr>")) + "</table>";
+                    : "<table>" + string.Concat(lines.Select(f => "<tr><td>" + f[2] + "</td><td>" + f[3] + "</td></tr>")) + "</table>";
             }
             byte[] body = Encoding.UTF8.GetBytes(answer);
             c.Response.ContentType = "text/html; charset=utf-8";
