@@ -55,7 +55,7 @@ public class Site
         {
             Match option = Regex.Match(m.Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
             if (!option.Success) option = Regex.Match(m.Value, "<option value=\"([^\"]*)\"");
-            form[m.Groups[1].Value] = WebUtility.HtmlDecode(option.Groups[1].Value);
+            if (option.Success) form[m.Groups[1].Value] = WebUtility.HtmlDecode(option.Groups[1].Value);
         }
         foreach (var v in values) form[v.Key] = v.Value;
         if (button != null) form[button] = "1";
