@@ -21,17 +21,18 @@ if [ -n "$missing" ]; then
 fi
 dotnet build Enterprise.csproj -nologo -v q
 
+pgbin=$(ls -d /usr/lib/postgresql/*/bin | tail -n 1)
+pg_ctl() { runuser -u postgres -- $pgbin/pg_ctl -D $pgdata "$@"; }
 pids=""
 stop() {
   [ -z "$pids" ] || kill $pids 2>/dev/null || true
-  [ ! -f $run/nginx.pid ] || kill "$(cat $run/nginx.pid)" 2>/dev/null || true
-  runuser -u postgres -- $pgbin/pg_ctl -D $pgdata -m fast stop >/dev/null 2>&1 || true
+  pg_ctl -m fast stop >/dev/null 2>&1 || true
 }
 trap stop EXIT
+trap exit INT TERM
 
-pgbin=$(ls -d /usr/lib/postgresql/*/bin | tail -n 1)
 [ -f $pgdata/PG_VERSION ] || runuser -u postgres -- $pgbin/initdb -D $pgdata -A trust -U postgres -E UTF8 --locale=C.UTF-8 >/dev/null
-runuser -u postgres -- $pgbin/pg_ctl -D $pgdata -o "-p 5433 -k /tmp" -l $pgdata.log -w start >/dev/null
+pg_ctl status >/dev/null || pg_ctl -o "-p 5433 -k /tmp" -l $pgdata.log -w start >/dev/null
 sql() { psql -h 127.0.0.1 -p 5433 -U postgres -v ON_ERROR_STOP=1 -q "$@"; }
 [ "${1:-}" != test ] || sql -c "drop database if exists enterprise"
 if [ -z "$(sql -tAc "select 1 from pg_database where datname='enterprise'")" ]; then
