@@ -22,11 +22,11 @@ public class ConfigTests
         Assert.Contains($"href='peizhi_table.aspx?classid={top}&key=&page=2'", children);
         Assert.Contains("<td>red-1</td>", await site.Get($"admin/peizhi_table.aspx?classid={top}&key=&page=2"));
 
-        await site.Post("admin/peizhi_table.aspx", list, new() { ["TextBox1"] = "颜" });
-        Assert.Equal("/admin/peizhi_table.aspx?key=颜", site.Location);
+        await site.Post($"admin/peizhi_table.aspx?classid={top}", children, new() { ["TextBox1"] = "red-4" });
+        Assert.Equal($"/admin/peizhi_table.aspx?classid={top}&key=red-4", site.Location);
         string found = await site.Get(site.Location);
-        Assert.Contains(">颜色<", found);
-        Assert.DoesNotContain(">尺寸<", found);
+        Assert.Contains(">red-41<", found);
+        Assert.DoesNotContain(">red-5<", found);
 
         await site.Get($"admin/peizhi_table.aspx?classid={empty}");
         Assert.Equal($"/admin/peizhi_table_add.aspx?type=edit&id={empty}", site.Location);
@@ -37,6 +37,7 @@ public class ConfigTests
     {
         if (Db.Count("sl_Parameter", "classid=155") == 0) Db.Run("insert into sl_Parameter (u1, classid) values ('单选', 155)");
         var site = new Site();
+        Assert.Contains("RadioButtonList2", await site.Get("admin/peizhi_table_add.aspx"));
         string topForm = await site.Get("admin/peizhi_table_add.aspx?classid=0");
         Assert.Contains("RadioButtonList2", topForm);
         Assert.DoesNotContain("RadioButtonList1", topForm);
@@ -84,6 +85,9 @@ public class ConfigTests
         int a = Db.Id("insert into sl_Parameter (u1, classid) values ('A', @p0)", root);
         int b = Db.Id("insert into sl_Parameter (u1, classid) values ('B', @p0)", a);
         Db.Run("insert into sl_Parameter (u1, classid) values ('C', @p0)", b);
+        // A second B under A, and a first-level E with no rows below it.
+        Db.Run("insert into sl_Parameter (u1, classid) values ('B', @p0)", a);
+        int e = Db.Id("insert into sl_Parameter (u1, classid) values ('E', @p0)", root);
         var site = new Site();
         string url = $"liandong3.aspx?type=add&classid={root}&textBox=field";
         string page = await site.Get(url);
@@ -101,5 +105,6 @@ public class ConfigTests
         string edit = await site.Get($"liandong3.aspx?type=edit&classid={root}&textBox=field&neirong=A|B|C");
         Assert.Contains("getElementById('field').value='A|B|C'", edit);
         Assert.Contains("<option selected=\"selected\" value=\"" + b + "\">B</option>", edit);
+        Assert.Contains("getElementById('field').value='E||'", await site.Post(url, page, new() { ["DropDownList1"] = e.ToString() }, null));
     }
 }

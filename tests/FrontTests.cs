@@ -20,10 +20,10 @@ public class FrontTests
         Cart("course-buyer", 0, "paid-" + k, 30);
         Cart("unpaid-buyer", z, "open-" + k, 30);
         Cart("expired-buyer", z, "paid-" + k, -1);
-        var site = new Site();
-        async Task<string> Play(string user, int section) => await site.Get($"bofang.aspx?yonghuming={user}&id={section}");
-        Assert.Equal("bofang|/v/free.mp4", await Play("", free));
-        Assert.Equal("login|请登陆", await Play("", paid));
+        // The user is the login cookie's; the query string's yonghuming names a buyer and counts for nothing.
+        async Task<string> Play(string user, int section) => await new Site(user).Get($"bofang.aspx?yonghuming=chapter-buyer&id={section}");
+        Assert.Equal("bofang|/v/free.mp4", await Play(null, free));
+        Assert.Equal("login|请登陆", await Play(null, paid));
         Assert.Equal(buy, await Play("nobody", paid));
         Assert.Equal("mediaplayer|/v/paid.mp4", await Play("chapter-buyer", paid));
         Assert.Equal("mediaplayer|/v/paid.mp4", await Play("course-buyer", paid));
@@ -32,25 +32,25 @@ public class FrontTests
     }
 
     [Fact]
-    public async Task Cart_takes_chapters_or_the_whole_course_once_and_asks_for_a_login_without_a_user()
+    public async Task Cart_takes_chapters_or_the_whole_course_once_at_their_prices_and_asks_for_a_login_without_a_user()
     {
         Db.Run("delete from sl_cart where yonghuming='cart-user'");
         int k = Db.Id("insert into sl_kecheng (kechengming, jiage) values ('course', 99)");
         int z1 = Db.Id("insert into sl_zhang (kechengbianhao, zhangming, jiage) values (@p0, 'one', 10)", k);
         int z2 = Db.Id("insert into sl_zhang (kechengbianhao, zhangming, jiage) values (@p0, 'two', 20)", k);
         var site = new Site("cart-user");
-        string chapters = $"set_cart.aspx?kechengbianhao={k}&type=1&shuliang=1&jiage=99&zhangbianhao={z1},{z2}";
+        string chapters = $"set_cart.aspx?kechengbianhao={k}&type=1&shuliang=2&jiage=0&zhangbianhao={z1},{z2}";
         await site.Get(chapters);
         Assert.Equal("/err.aspx?err=您的商品已提交，请确认支付！&errurl=/pay/order.aspx", site.Location);
         await site.Get(chapters);
         Assert.Equal(2, Db.Count("sl_cart", "yonghuming='cart-user' and kechengbianhao=@p0", k));
-        Assert.Equal(1L, Db.Count("sl_cart", "yonghuming='cart-user' and zhangbianhao=@p0 and danjia=20 and xiaoji=20 and shuliang=1", z2));
+        Assert.Equal(1L, Db.Count("sl_cart", "yonghuming='cart-user' and zhangbianhao=@p0 and danjia=20 and xiaoji=40 and shuliang=2", z2));
         var end = (DateTime)Db.Run("select jieshushijian from sl_cart where zhangbianhao=@p0", z1);
         Assert.Equal(DateTime.Now.AddMonths(18).Date, end.Date);
 
-        await site.Get($"set_cart.aspx?kechengbianhao={k}&type=1&shuliang=1&jiage=99");
+        await site.Get($"set_cart.aspx?kechengbianhao={k}&type=1&shuliang=1&jiage=0");
         Assert.Equal(1L, Db.Count("sl_cart", "yonghuming='cart-user' and kechengbianhao=@p0", k));
-        Assert.Equal(1L, Db.Count("sl_cart", "yonghuming='cart-user' and kechengbianhao=@p0 and zhangbianhao=0 and danjia=99", k));
+        Assert.Equal(1L, Db.Count("sl_cart", "yonghuming='cart-user' and kechengbianhao=@p0 and zhangbianhao=0 and danjia=99 and xiaoji=99", k));
 
         var guest = new Site();
         await guest.Get(chapters);
@@ -72,7 +72,7 @@ public class FrontTests
     [Fact]
     public async Task Coupon_page_and_a_one_off_coupon_claimed_once()
     {
-        Db.Run("delete from sl_user_yhq where yonghuming='coupon-user'");
+        Db.Run("delete from sl_user_yhq where youhuiquanbianhao='ONCE'");
         Db.Run("delete from sl_youhuiquan where youhuiquanbianhao='ONCE'");
         Db.Run("insert into sl_youhuiquan (youhuiquanbianhao, leixing, youxiaoqi) values ('ONCE', '单次', '2027-12-31')");
         var site = new Site("coupon-user");
@@ -82,7 +82,10 @@ public class FrontTests
         Assert.Equal(1L, Db.Count("sl_user_yhq", "yonghuming='coupon-user' and youhuiquanbianhao='ONCE' and youxiaoqi='2027-12-31' and zhuangtai='未使用'"));
         await site.Get("erweima.aspx?type=add&youhuiquanbianhao=ONCE");
         Assert.Equal("/err.aspx?err=此优惠券已有人申请！&errurl=/single.aspx?m=user_yhqfzw123zhuangtai=未使用", site.Location);
-        Assert.Equal(1L, Db.Count("sl_user_yhq", "yonghuming='coupon-user'"));
+        var other = new Site("other-user");
+        await other.Get("erweima.aspx?type=add&youhuiquanbianhao=ONCE");
+        Assert.Equal("/err.aspx?err=此优惠券已有人申请！&errurl=/single.aspx?m=user_yhqfzw123zhuangtai=未使用", other.Location);
+        Assert.Equal(1L, Db.Count("sl_user_yhq", "youhuiquanbianhao='ONCE'"));
     }
 
     [Fact]

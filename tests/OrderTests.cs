@@ -26,7 +26,7 @@ public class OrderTests
         Assert.Contains(">A-1001<", page);
         Assert.DoesNotContain("A-1002", page);
         Assert.DoesNotContain("B-2001", page);
-        Assert.Contains("<td>30</td>", page);
+        Assert.Contains("<td>30.00</td>", page);
         Assert.Contains("设置二维码", page);
         Assert.Contains($"Order_table_add.aspx?type=edit&id={paid}\"", page);
         Assert.Contains($"Order_table_add.aspx?type=del&id={paid}\"", page);
@@ -55,6 +55,9 @@ public class OrderTests
         string page = await site.Get(url);
         Assert.Contains("订单总价（含运费） 120.00", await site.Post(url, page, new() { ["TextBox1"] = "Y-500" }, "Button2"));
         Assert.Contains("订单总价（含运费） 100.00", await site.Post(url, page, new() { ["TextBox1"] = "Y-20" }, "Button2"));
+        // 80 + shipping shows 90; the coupon comes off the 80, and shipping is added once.
+        url = $"admin/Order_table_add.aspx?type=edit&id={Order("D-80", "未付款", 40, 2)}";
+        Assert.Contains("订单总价（含运费） 70.00", await site.Post(url, await site.Get(url), new() { ["TextBox1"] = "Y-20" }, "Button2"));
     }
 
     [Fact]

@@ -19,7 +19,14 @@ public partial class bofang : System.Web.UI.Page
         if (!Page.IsPostBack)
         {   
             string msg = "";
-            string yonghuming = Request.QueryString["yonghuming"].ToString();
+            string yonghuming = "";
+            try
+            {
+                yonghuming = my_b.k_cookie("user_name");
+            }
+            catch
+            {
+            }
             string strid = my_b.c_string(Request.QueryString["id"].ToString());
             if (strid!="")
             {

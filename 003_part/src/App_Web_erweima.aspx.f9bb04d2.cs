@@ -50,6 +50,10 @@ public class Default2 : System.Web.UI.Page, IRequiresSessionState
 			if (a == "add")
 			{
 				DataTable table = this.my_c.GetTable("select * from sl_youhuiquan where youhuiquanbianhao='" + this.sql_text(base.Request.QueryString["youhuiquanbianhao"].ToString()) + "'");
+				if (table.Rows.Count == 0)
+				{
+					base.Response.Redirect("/err.aspx?err=此优惠券不存在！&errurl=" + this.my_b.tihuan("/", "&", "fzw123") + "");
+				}
 				if (table.Rows[0]["leixing"].ToString() == "通用" || table.Rows[0]["leixing"].ToString() == "通用多次")
 				{
 					if (this.my_c.GetTable("select * from sl_user_yhq where youhuiquanbianhao='" + this.sql_text(base.Request.QueryString["youhuiquanbianhao"].ToString()) + "'  and yonghuming='" + this.sql_text(this.my_b.k_cookie("user_name")) + "' ").Rows.Count == 0)
@@ -71,7 +75,7 @@ public class Default2 : System.Web.UI.Page, IRequiresSessionState
 						base.Response.Redirect("/err.aspx?err=此优惠券您已申请！&errurl=" + this.my_b.tihuan("/", "&", "fzw123") + "");
 					}
 				}
-				else if (this.my_c.GetTable("select * from sl_user_yhq where youhuiquanbianhao='" + this.sql_text(base.Request.QueryString["youhuiquanbianhao"].ToString()) + "' and yonghuming='" + this.sql_text(this.my_b.k_cookie("user_name")) + "'").Rows.Count > 0)
+				else if (this.my_c.GetTable("select * from sl_user_yhq where youhuiquanbianhao='" + this.sql_text(base.Request.QueryString["youhuiquanbianhao"].ToString()) + "'").Rows.Count > 0)
 				{
 					base.Response.Redirect("/err.aspx?err=此优惠券已有人申请！&errurl=" + this.my_b.tihuan("/single.aspx?m=user_yhq&zhuangtai=未使用", "&", "fzw123") + "");
 				}

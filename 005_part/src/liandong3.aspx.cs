@@ -72,13 +72,14 @@ public partial class liandong3 : System.Web.UI.Page
                 neirong = ls_neirong.Split('|');
                  
 
-                // A name listed twice marks each match as selected, and no match leaves the
+                // Only the first item with the saved name is selected, and no match leaves the
                 // placeholder as SelectedItem.
                 for (i = 0; i < this.DropDownList1.Items.Count; i++)
                 {
                     if (this.DropDownList1.Items[i].Text == neirong[0].ToString())
                     {
                         this.DropDownList1.Items[i].Selected = true;
+                        break;
                     }
                 }
                 // If the first level has no match, SelectedItem.Value is "" and the query ends in
@@ -101,6 +102,7 @@ public partial class liandong3 : System.Web.UI.Page
                         if (this.DropDownList2.Items[i].Text == neirong[1].ToString())
                         {
                             this.DropDownList2.Items[i].Selected = true;
+                            break;
                         }
                     }
                 }
@@ -122,6 +124,7 @@ public partial class liandong3 : System.Web.UI.Page
                         if (this.DropDownList3.Items[i].Text == neirong[2].ToString())
                         {
                             this.DropDownList3.Items[i].Selected = true;
+                            break;
                         }
                     }
                 }
@@ -155,8 +158,8 @@ public partial class liandong3 : System.Web.UI.Page
             this.DropDownList2.DataValueField = "id";
             this.DropDownList2.DataBind();
             // The third list follows whichever second-level row DataBind selected first, so both
-            // lower lists refill in one postback.
-            this.DropDownList3.DataSource = my_c.GetTable("select u1,id from " + System.Configuration.ConfigurationSettings.AppSettings["Prefix"].ToString() + "Parameter  where classid=" + this.DropDownList2.SelectedItem.Value + "");
+            // lower lists refill in one postback; with no second-level rows it is emptied.
+            this.DropDownList3.DataSource = my_c.GetTable("select u1,id from " + System.Configuration.ConfigurationSettings.AppSettings["Prefix"].ToString() + "Parameter  where classid=" + (this.DropDownList2.Items.Count > 0 ? this.DropDownList2.SelectedItem.Value : "null") + "");
             this.DropDownList3.DataTextField = "u1";
             this.DropDownList3.DataValueField = "id";
             this.DropDownList3.DataBind();
@@ -196,8 +199,8 @@ public partial class liandong3 : System.Web.UI.Page
     public void get_shuju() {
         string ls_neirong;
         // SelectedItem.Text of a placeholder is written as is, so an unfinished choice sends e.g.
-        // "A|—请选择上级—|—请选择上级—".
-        ls_neirong = this.DropDownList1.SelectedItem.Text + "|" + this.DropDownList2.SelectedItem.Text + "|" + this.DropDownList3.SelectedItem.Text;
+        // "A|—请选择上级—|—请选择上级—"; a list with no rows gives an empty name, e.g. "A||".
+        ls_neirong = this.DropDownList1.SelectedItem.Text + "|" + (this.DropDownList2.Items.Count > 0 ? this.DropDownList2.SelectedItem.Text : "") + "|" + (this.DropDownList3.Items.Count > 0 ? this.DropDownList3.SelectedItem.Text : "");
         // The control id and the joined names are both JavaScript-string encoded, so a quote or
         // "|" in a name cannot end the inline script; the parent field receives e.g. "A|B|C".
         Response.Write("<script> window.parent.document.getElementById('" + HttpUtility.JavaScriptStringEncode(Request.QueryString["textBox"].ToString()) + "').value='" + HttpUtility.JavaScriptStringEncode(ls_neirong) + "'</script>");

@@ -86,7 +86,7 @@ public partial class admin_Order_table : System.Web.UI.Page
 
     protected void Button1_Click(object sender, EventArgs e)
     {
-        Response.Redirect("Order_table.aspx?zhuangtai=" + RadioButtonList1.SelectedValue + "&key=" + my_b.c_string(TextBox1.Text) + "");
+        Response.Redirect("Order_table.aspx?zhuangtai=" + RadioButtonList1.SelectedValue + "&key=" + UrlParam(TextBox1.Text) + "");
     }
 
     public string set_erweima(string erweima, string dingdanhao)
@@ -110,7 +110,7 @@ public partial class admin_Order_table : System.Web.UI.Page
     {
         try
         {
-            int.Parse(g1).ToString("F2");
+            return decimal.Parse(g1).ToString("F2");
         }
         catch
         { return g1; }

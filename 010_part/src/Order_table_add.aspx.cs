@@ -117,15 +117,15 @@ public partial class admin_Order_table_add : System.Web.UI.Page
         // When the coupon number matches no row, the displayed total stays unchanged.
         if (dt.Rows.Count > 0)//优惠劵有效
         {
-            // Literal4.Text already includes shipping when it was added, so the discount applies
-            // to the shipped total. Shipping is added again when the discounted price falls under
-            // mianyunfei.
+            // The coupon's minimum is checked against the shipped total (Literal4), and the
+            // discount comes off the goods total (Literal5, empty without cart rows); shipping is
+            // added when the discounted price falls under mianyunfei.
             float youhuiquanpanding = float.Parse(Literal4.Text);
             float suoxuxiaofeijine = float.Parse(dt.Rows[0]["suoxuxiaofeijine"].ToString()); //优惠券所需消费金额
             if (suoxuxiaofeijine <= youhuiquanpanding)
             {
                 float zhi = float.Parse(dt.Rows[0]["mianzhi"].ToString());
-                float jiage = float.Parse(Literal4.Text);
+                float jiage = Literal5.Text == "" ? 0 : float.Parse(Literal5.Text);
                 jiage = jiage - zhi;
                 float yunfei = float.Parse(ConfigurationSettings.AppSettings["yunfei"].ToString());
                 if (jiage < float.Parse(ConfigurationSettings.AppSettings["mianyunfei"].ToString()))

@@ -75,7 +75,7 @@ public partial class admin_peizhi_table : System.Web.UI.Page
     }
     protected void Button1_Click1(object sender, EventArgs e)
     {
-        Response.Redirect("peizhi_table.aspx?key=" + my_b.c_string(TextBox1.Text) + "");
+        Response.Redirect("peizhi_table.aspx?classid=" + HttpUtility.UrlEncode(Request.QueryString["classid"]) + "&key=" + HttpUtility.UrlEncode(TextBox1.Text) + "");
     }
     public string getstring(string g1)
     {

@@ -108,11 +108,12 @@ public partial class admin_peizhi_table_add : System.Web.UI.Page
                 }
             }
 
-            if (Request.QueryString["classid"].ToString() != "")
+            string classid = Request.QueryString["classid"] ?? "0";
+            if (classid != "")
             {
                 for (i = 0; i < DropDownList1.Items.Count; i++)
                 {
-                    if (DropDownList1.Items[i].Value == Request.QueryString["classid"].ToString())
+                    if (DropDownList1.Items[i].Value == classid)
                     {
                         DropDownList1.Items[i].Selected = true;
                     
@@ -120,7 +121,7 @@ public partial class admin_peizhi_table_add : System.Web.UI.Page
                 }
             }
 
-            if (Request.QueryString["classid"].ToString() == "0")
+            if (classid == "0")
             {
                 Panel1.Visible = true;
                 Panel2.Visible = false;

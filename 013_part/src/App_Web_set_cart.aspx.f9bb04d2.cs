@@ -27,7 +27,7 @@ public class set_cart : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             if (chapterIds != "0") {
                 chapterTable = my_c.GetTable("select * from sl_zhang where id in (" + chapterIds + ")");
             }
-            string price = SqlNumber(my_b.c_string(Request.QueryString["jiage"].ToString()));
+            string price = SqlNumber(my_b.get_value("jiage", "sl_kecheng", "where id=" + courseId + ""));
             string userName = "";
             try {
                 userName = SqlText(my_b.k_cookie("user_name"));
@@ -38,7 +38,7 @@ public class set_cart : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             if (chapterTable.Rows.Count > 0) {
                 for (int i = 0; i < chapterTable.Rows.Count; i++) {
                     price = chapterTable.Rows[i]["jiage"].ToString();
-                    string sqlstr = "insert into sl_cart(danjia,shuliang,kechengbianhao,yonghuming,xiaoji,zhangbianhao,jieshushijian) values(" + price + "," + quantity + "," + courseId + ",'" + userName + "'," + price + ",'" + chapterTable.Rows[i]["id"].ToString() + "','" + endTime + "')";
+                    string sqlstr = "insert into sl_cart(danjia,shuliang,kechengbianhao,yonghuming,xiaoji,zhangbianhao,jieshushijian) values(" + price + "," + quantity + "," + courseId + ",'" + userName + "'," + price + "*" + quantity + ",'" + chapterTable.Rows[i]["id"].ToString() + "','" + endTime + "')";
                     System.Data.DataTable existingItems = my_c.GetTable("select * from sl_cart where kechengbianhao=" + courseId + " and zhangbianhao in(" + chapterTable.Rows[i]["id"].ToString() + ") and yonghuming='" + userName + "'  and dingdanbianhao is null");
                     if (existingItems.Rows.Count > 0) {
                         int newQuantity = int.Parse(existingItems.Rows[0]["shuliang"].ToString()) + 1;
@@ -49,7 +49,7 @@ public class set_cart : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
                     my_c.genxin(sqlstr);
                 }
             } else {
-                string sqlstr2 = "insert into sl_cart(danjia,shuliang,kechengbianhao,yonghuming,xiaoji,zhangbianhao,jieshushijian) values(" + price + "," + quantity + "," + courseId + ",'" + userName + "'," + price + ",'" + chapterIds + "','" + endTime + "')";
+                string sqlstr2 = "insert into sl_cart(danjia,shuliang,kechengbianhao,yonghuming,xiaoji,zhangbianhao,jieshushijian) values(" + price + "," + quantity + "," + courseId + ",'" + userName + "'," + price + "*" + quantity + ",'" + chapterIds + "','" + endTime + "')";
                 System.Data.DataTable existingCourse = my_c.GetTable("select * from sl_cart where kechengbianhao=" + courseId + " and zhangbianhao=" + chapterIds + " and yonghuming='" + userName + "'  and dingdanbianhao is null");
                 if (existingCourse.Rows.Count > 0) {
                     int newQuantity2 = int.Parse(existingCourse.Rows[0]["shuliang"].ToString()) + 1;

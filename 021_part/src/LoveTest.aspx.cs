@@ -21,7 +21,7 @@ public partial class admin_jie : System.Web.UI.Page
             long courseNumber;
             // A non-numeric course number falls back to 0 rather than failing; only a parsed long
             // reaches the SQL filter text.
-            if (!long.TryParse(Request.QueryString["kechengbianhao"].ToString(), out courseNumber))
+            if (!long.TryParse(Request.QueryString["kechengbianhao"], out courseNumber))
             {
                 courseNumber = 0;
             }

@@ -32,6 +32,8 @@ public partial class _Default : System.Web.UI.Page
         StreamReader reader = new StreamReader(newStream, encode);
         //确保一次性取出所有内容
         String jsonStr = reader.ReadToEnd();
+        reader.Close();
+        wesresponse.Close();
         // The service's reply is written back unchanged, so callers see its own format and error
         // replies.
         Response.Write(jsonStr);

@@ -48,6 +48,9 @@ public partial class text : System.Web.UI.Page, System.Web.SessionState.IRequire
         g.Save(); 
         //输出图片
         imge.Save(Response.OutputStream, System.Drawing.Imaging.ImageFormat.Gif);
+        f.Dispose();
+        g.Dispose();
+        imge.Dispose();
     }
     private static readonly RandomNumberGenerator r = RandomNumberGenerator.Create();
 
