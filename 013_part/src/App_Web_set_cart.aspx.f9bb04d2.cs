@@ -27,7 +27,7 @@ public class set_cart : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             if (chapterIds != "0") {
                 chapterTable = my_c.GetTable("select * from sl_zhang where id in (" + chapterIds + ")");
             }
-            string price = SqlNumber(my_b.get_value("jiage", "sl_kecheng", "where id=" + courseId + ""));
+            string price = "";
             string userName = "";
             try {
                 userName = SqlText(my_b.k_cookie("user_name"));
@@ -49,6 +49,7 @@ public class set_cart : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
                     my_c.genxin(sqlstr);
                 }
             } else {
+                price = SqlNumber(my_b.get_value("jiage", "sl_kecheng", "where id=" + courseId + ""));
                 string sqlstr2 = "insert into sl_cart(danjia,shuliang,kechengbianhao,yonghuming,xiaoji,zhangbianhao,jieshushijian) values(" + price + "," + quantity + "," + courseId + ",'" + userName + "'," + price + "*" + quantity + ",'" + chapterIds + "','" + endTime + "')";
                 System.Data.DataTable existingCourse = my_c.GetTable("select * from sl_cart where kechengbianhao=" + courseId + " and zhangbianhao=" + chapterIds + " and yonghuming='" + userName + "'  and dingdanbianhao is null");
                 if (existingCourse.Rows.Count > 0) {
