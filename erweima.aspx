@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="Default2" %>
+<%@ Page Language="C#" Inherits="erweima" %>

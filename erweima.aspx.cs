@@ -8,7 +8,7 @@ using System.Web.SessionState;
 using System.Web.Profile;
 using System.Web.UI.HtmlControls;
 using System.Data;
-public class Default2 : System.Web.UI.Page, IRequiresSessionState
+public class erweima : System.Web.UI.Page, IRequiresSessionState
 {
     my_basic my_b = new my_basic();
     my_conn my_c = new my_conn();

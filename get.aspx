@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="_Default" %>
+<%@ Page Language="C#" Inherits="get" %>

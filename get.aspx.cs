@@ -10,7 +10,7 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 
-public partial class _Default : System.Web.UI.Page 
+public partial class get : System.Web.UI.Page 
 {
     protected void Page_Load(object sender, EventArgs e)
     {

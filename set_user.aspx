@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="ceshi" %>
+<%@ Page Language="C#" Inherits="set_user" %>

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web.SessionState;
 
-public partial class ceshi : System.Web.UI.Page
+public partial class set_user : System.Web.UI.Page
 {
     my_basic my_b = new my_basic();
     my_conn my_c = new my_conn();

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="ASP.admin_LoveTest" %>
+<%@ Page Language="C#" Inherits="ASP.admin_daan_table" %>
 <%@ Register Src="yanz.ascx" TagName="yanz" TagPrefix="uc1" %>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>答案</title></head>

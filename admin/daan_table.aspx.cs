@@ -4,9 +4,9 @@ namespace ASP {
     
     
     /// <summary>
-    /// admin_LoveTest class.
+    /// admin_daan_table class.
     /// </summary>
-    public class admin_LoveTest : global::System.Web.UI.Page, global::System.Web.SessionState.IRequiresSessionState {
+    public class admin_daan_table : global::System.Web.UI.Page, global::System.Web.SessionState.IRequiresSessionState {
         
         /// <summary>
         /// Head1 control.

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="admin_auto_table" %>
+<%@ Page Language="C#" Inherits="admin_rss_table" %>
 <%@ Register Src="yanz.ascx" TagName="yanz" TagPrefix="uc1" %>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>RSS</title></head>

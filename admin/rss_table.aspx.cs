@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Data.OleDb; 
 using System.Security.Cryptography;
 
-public partial class admin_auto_table : System.Web.UI.Page
+public partial class admin_rss_table : System.Web.UI.Page
 {
     protected HtmlHead Head1;
     protected admin_yanz Yanz1;
