@@ -2,55 +2,16 @@
 
 namespace ASP {
     
-    
-    /// <summary>
-    /// admin_daan_table class.
-    /// </summary>
     public class admin_daan_table : global::System.Web.UI.Page, global::System.Web.SessionState.IRequiresSessionState {
         
-        /// <summary>
-        /// Head1 control.
-        /// </summary>
-        /// <remarks>
-        /// Auto-generated field.
-        /// To modify move field declaration from designer file to code-behind file.
-        /// </remarks>
         protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
         
-        /// <summary>
-        /// Yanz1 control.
-        /// </summary>
-        /// <remarks>
-        /// Auto-generated field.
-        /// To modify move field declaration from designer file to code-behind file.
-        /// </remarks>
         protected global::admin_yanz Yanz1;
         
-        /// <summary>
-        /// Repeater1 control.
-        /// </summary>
-        /// <remarks>
-        /// Auto-generated field.
-        /// To modify move field declaration from designer file to code-behind file.
-        /// </remarks>
         protected global::System.Web.UI.WebControls.Repeater Repeater1;
         
-        /// <summary>
-        /// Literal1 control.
-        /// </summary>
-        /// <remarks>
-        /// Auto-generated field.
-        /// To modify move field declaration from designer file to code-behind file.
-        /// </remarks>
         protected global::System.Web.UI.WebControls.Literal Literal1;
         
-        /// <summary>
-        /// form1 control.
-        /// </summary>
-        /// <remarks>
-        /// Auto-generated field.
-        /// To modify move field declaration from designer file to code-behind file.
-        /// </remarks>
         protected global::System.Web.UI.HtmlControls.HtmlForm form1;
         
         public global::my_basic my_b = new global::my_basic();
@@ -58,30 +19,6 @@ namespace ASP {
         private global::my_conn my_c = new global::my_conn();
         
         public string key = "";
-        
-        /// <summary>
-        /// Profile property.
-        /// </summary>
-        /// <remarks>
-        /// Auto-generated property.
-        /// </remarks>
-        protected new global::System.Web.Profile.DefaultProfile Profile {
-            get {
-                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
-            }
-        }
-        
-        /// <summary>
-        /// ApplicationInstance property.
-        /// </summary>
-        /// <remarks>
-        /// Auto-generated property.
-        /// </remarks>
-        protected new global::System.Web.HttpApplication ApplicationInstance {
-            get {
-                return ((global::System.Web.HttpApplication)(this.Context.ApplicationInstance));
-            }
-        }
         
         protected void Page_Load(object sender, global::System.EventArgs e) {
             // The list is bound only on the first request; postbacks keep what was already
