@@ -1,26 +1,8 @@
 #pragma warning disable 1591
 
 namespace ASP {
-    using Microsoft.CSharp;
     using System;
-    using System.Drawing.Drawing2D;
     using System.Web;
-    using System.Web.Caching;
-    using System.Web.Compilation;
-    using System.Web.DynamicData;
-    using System.Web.Hosting;
-    using System.Web.Mail;
-    using System.Web.Management;
-    using System.Web.Profile;
-    using System.Web.Security;
-    using System.Web.SessionState;
-    using System.Web.UI;
-    using System.Web.UI.HtmlControls;
-    using System.Security.Cryptography;
-    using System.Web.UI.WebControls;
-    using System.Web.UI.WebControls.WebParts;
-    using System.Xml.XPath;
-    using Microsoft.VisualBasic;
     
     
     public class admin_LoveTest_w : global::System.Web.UI.Page, global::System.Web.SessionState.IRequiresSessionState {
@@ -40,18 +22,6 @@ namespace ASP {
         private my_conn my_c = new my_conn();
 
         public string key = "";
-
-        protected global::System.Web.Profile.DefaultProfile Profile {
-            get {
-                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
-            }
-        }
-        
-        protected global::System.Web.HttpApplication ApplicationInstance {
-            get {
-                return this.Context.ApplicationInstance;
-            }
-        }
 
         protected void Page_Load(object sender, EventArgs e) {
             if (this.Page.IsPostBack) {
