@@ -5,7 +5,6 @@ using System.Web.Caching;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.SessionState;
-using System.Web.Profile;
 using System.Web.UI.HtmlControls;
 using System.Data;
 public class erweima : System.Web.UI.Page, IRequiresSessionState
@@ -15,21 +14,6 @@ public class erweima : System.Web.UI.Page, IRequiresSessionState
     my_html my_h = new my_html();
     string type = "";
     DataTable dt = new DataTable();
-    protected global::System.Web.Profile.DefaultProfile Profile
-    {
-        get
-        {
-            return (global::System.Web.Profile.DefaultProfile)(this.Context.Profile);
-        }
-    }
-    
-    protected global::System.Web.HttpApplication ApplicationInstance
-    {
-        get
-        {
-            return this.Context.ApplicationInstance;
-        }
-    }
     string sql_text(string value)
     {
         return value == null ? null : value.Replace("'", "''");

@@ -2,16 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 
 public class set_cart : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return (System.Web.Profile.DefaultProfile)(object)this.Context.Profile;
-        }
-    }
-    protected System.Web.HttpApplication ApplicationInstance {
-        get {
-            return this.Context.ApplicationInstance;
-        }
-    }
     protected void Page_Load(object sender, System.EventArgs e) {
         if (!this.Page.IsPostBack) {
             string courseId = SqlNumber(my_b.c_string(Request.QueryString["kechengbianhao"].ToString()));
@@ -41,9 +31,6 @@ public class set_cart : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
                     string sqlstr = "insert into sl_cart(danjia,shuliang,kechengbianhao,yonghuming,xiaoji,zhangbianhao,jieshushijian) values(" + price + "," + quantity + "," + courseId + ",'" + userName + "'," + price + "*" + quantity + ",'" + chapterTable.Rows[i]["id"].ToString() + "','" + endTime + "')";
                     System.Data.DataTable existingItems = my_c.GetTable("select * from sl_cart where kechengbianhao=" + courseId + " and zhangbianhao in(" + chapterTable.Rows[i]["id"].ToString() + ") and yonghuming='" + userName + "'  and dingdanbianhao is null");
                     if (existingItems.Rows.Count > 0) {
-                        int newQuantity = int.Parse(existingItems.Rows[0]["shuliang"].ToString()) + 1;
-                        float.Parse(newQuantity.ToString());
-                        float.Parse(existingItems.Rows[0]["danjia"].ToString());
                         continue;
                     }
                     my_c.genxin(sqlstr);
@@ -52,11 +39,7 @@ public class set_cart : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
                 price = SqlNumber(my_b.get_value("jiage", "sl_kecheng", "where id=" + courseId + ""));
                 string sqlstr2 = "insert into sl_cart(danjia,shuliang,kechengbianhao,yonghuming,xiaoji,zhangbianhao,jieshushijian) values(" + price + "," + quantity + "," + courseId + ",'" + userName + "'," + price + "*" + quantity + ",'" + chapterIds + "','" + endTime + "')";
                 System.Data.DataTable existingCourse = my_c.GetTable("select * from sl_cart where kechengbianhao=" + courseId + " and zhangbianhao=" + chapterIds + " and yonghuming='" + userName + "'  and dingdanbianhao is null");
-                if (existingCourse.Rows.Count > 0) {
-                    int newQuantity2 = int.Parse(existingCourse.Rows[0]["shuliang"].ToString()) + 1;
-                    float.Parse(newQuantity2.ToString());
-                    float.Parse(existingCourse.Rows[0]["danjia"].ToString());
-                } else {
+                if (existingCourse.Rows.Count == 0) {
                     my_c.genxin(sqlstr2);
                 }
             }

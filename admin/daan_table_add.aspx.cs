@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Web;
-using System.Web.Profile;
 using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -24,21 +23,6 @@ public class admin_daan_table_add : global::System.Web.UI.Page, System.Web.Sessi
     public my_basic my_b = new my_basic();
     private my_conn my_c = new my_conn();
     private string type = "";
-    
-    protected DefaultProfile Profile {
-        get {
-            return ((DefaultProfile)(this.Context.Profile));
-        }
-    }
-    
-    protected HttpApplication ApplicationInstance {
-        get {
-            return this.Context.ApplicationInstance;
-        }
-    }
-    
-    public admin_daan_table_add() {
-    }
     
     private static string SafeIdList(string raw) {
         List<string> ids = new List<string>();
@@ -83,7 +67,7 @@ public class admin_daan_table_add : global::System.Web.UI.Page, System.Web.Sessi
                     for (i = 0; (i < Dt_shipin.Rows.Count); i = (i + 1)) {
                         this.my_c.genxin(("delete from sl_daan where id=" + Dt_shipin.Rows[i]["id"].ToString()));
                     }
-                    this.Response.Redirect(("err.aspx?err=删除答案成功！&errurl=" + (this.my_b.tihuan(("daan_table.aspx?timubianhao=" + (this.Request.QueryString["timubianhao"].ToString() + "")), "&", "alravio123") + "")));
+                    this.Response.Redirect(("err.aspx?err=删除答案成功！&errurl=" + (this.my_b.tihuan(("daan_table.aspx?timubianhao=" + (this.Request.QueryString["timubianhao"].ToString() + "")), "&", "fzw123") + "")));
                 }
             }
         }
@@ -98,12 +82,12 @@ public class admin_daan_table_add : global::System.Web.UI.Page, System.Web.Sessi
         if ((this.type == "edit")) {
             string sqll = this.my_b.insertform("edit", "sl_daan", ("where id=" + (SafeId(this.Request.QueryString["id"].ToString()) + "")), this.Panel1);
             this.my_c.genxin(sqll);
-            this.Response.Redirect(("err.aspx?err=修改答案成功！&errurl=" + (this.my_b.tihuan(("daan_table.aspx?timubianhao=" + (this.Request.QueryString["timubianhao"].ToString() + "")), "&", "alravio123") + "")));
+            this.Response.Redirect(("err.aspx?err=修改答案成功！&errurl=" + (this.my_b.tihuan(("daan_table.aspx?timubianhao=" + (this.Request.QueryString["timubianhao"].ToString() + "")), "&", "fzw123") + "")));
         }
         else {
             string sqll = this.my_b.insertform("add", "sl_daan", "", this.Panel1);
             this.my_c.genxin(sqll);
-            this.Response.Redirect(("err.aspx?err=添加答案成功！&errurl=" + (this.my_b.tihuan(("daan_table.aspx?timubianhao=" + (this.Request.QueryString["timubianhao"].ToString() + "")), "&", "alravio123") + "")));
+            this.Response.Redirect(("err.aspx?err=添加答案成功！&errurl=" + (this.my_b.tihuan(("daan_table.aspx?timubianhao=" + (this.Request.QueryString["timubianhao"].ToString() + "")), "&", "fzw123") + "")));
         }
     }
 }
