@@ -114,7 +114,5 @@ public partial class admin_Order_table : System.Web.UI.Page
         }
         catch
         { return g1; }
-
-        return g1;
     }
 }
