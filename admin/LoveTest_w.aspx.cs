@@ -28,8 +28,8 @@ namespace ASP {
                 return;
             }
 
-            string userId = Request.QueryString["id"].ToString().Replace("'", "''");
-            string where = "u1='" + userId + "'";
+            string testId = Request.QueryString["id"].ToString().Replace("'", "''");
+            string where = "u1='" + testId + "'";
 
             string pageText = "1";
             try {

@@ -62,7 +62,7 @@ public partial class admin_LoveTest_w_add :  System.Web.UI.Page
     protected void Button1_Click1(object sender, EventArgs e)
     {
         string id = Request.QueryString["id"].ToString();
-        string u1 = my_b.c_string(TextBox1.Text);
+        string u2 = my_b.c_string(TextBox1.Text);
         string u3 = my_b.c_string(TextBox6.Text);
         string u4 = "";
         string daan = RadioButtonList1.SelectedValue.Replace("'", "''");
@@ -79,13 +79,13 @@ public partial class admin_LoveTest_w_add :  System.Web.UI.Page
         if (type == "edit")//修改
         {
            
-            my_c.genxin("update sl_Love_test_w set u2='" + u1 + "',u3='" + u3 + "',u4='" + u4 + "',daan='" + daan + "' where id=" + int.Parse(id) + "");
+            my_c.genxin("update sl_Love_test_w set u2='" + u2 + "',u3='" + u3 + "',u4='" + u4 + "',daan='" + daan + "' where id=" + int.Parse(id) + "");
             Response.Redirect("err.aspx?err=修改测试问题成功！&errurl=" + my_b.tihuan("LoveTest_w.aspx?id=" + my_b.get_value("u1", "sl_Love_test_w", "where id=" + int.Parse(id)) + "" + "", "&", "fzw123") + "");
 
         }
         else
         {
-            my_c.genxin("insert into sl_Love_test_w (u1,u2,u3,u4,daan) values('" + id.Replace("'", "''") + "','" + u1 + "','" + u3 + "','" + u4 + "','"+daan+"')");
+            my_c.genxin("insert into sl_Love_test_w (u1,u2,u3,u4,daan) values('" + id.Replace("'", "''") + "','" + u2 + "','" + u3 + "','" + u4 + "','"+daan+"')");
 
             Response.Redirect("err.aspx?err=添加测试问题成功！&errurl=" + my_b.tihuan("LoveTest_w.aspx?id=" + id + "" + "", "&", "fzw123") + "");
         

@@ -143,19 +143,19 @@ public partial class admin_peizhi_table_add : System.Web.UI.Page
     }
     protected void Button1_Click1(object sender, EventArgs e)
     {
-        string p = my_b.c_string(TextBox1.Text);
-        string tc = int.Parse(DropDownList1.SelectedItem.Value).ToString();//父类型编号
-        string tl_ = "";
+        string u1 = my_b.c_string(TextBox1.Text);
+        string classid = int.Parse(DropDownList1.SelectedItem.Value).ToString();//父类型编号
+        string u2 = "";
         try
         {
-            tl_ = my_b.c_string(RadioButtonList1.SelectedItem.Value);
+            u2 = my_b.c_string(RadioButtonList1.SelectedItem.Value);
         }
         catch { }
         string px = my_b.c_string(TextBox2.Text);        
-        string m = "";
+        string leixing = "";
         try
         {
-            m = my_b.c_string(RadioButtonList2.SelectedItem.Value);
+            leixing = my_b.c_string(RadioButtonList2.SelectedItem.Value);
         }
         catch { }
 
@@ -164,28 +164,28 @@ public partial class admin_peizhi_table_add : System.Web.UI.Page
             type = Request.QueryString["type"].ToString();
         }
         catch { }
-        if (tc == "0")
+        if (classid == "0")
         {
-            tl_ = "";
+            u2 = "";
         }
 
         if (type == "edit")
         {
-            my_c.genxin("update sl_peizhi set  u1='" + p + "',classid='" + tc + "',u2='"+tl_+"',u3='"+px+"',leixing='"+m+"' where id=" + int.Parse(Request.QueryString["id"].ToString()).ToString() + "");
-            Response.Redirect("err.aspx?err=修改类型成功！马上跳转到类型页面！&errurl=" + my_b.tihuan("peizhi_table.aspx?classid=" + tc + "", "&", "fzw123"));
+            my_c.genxin("update sl_peizhi set  u1='" + u1 + "',classid='" + classid + "',u2='"+u2+"',u3='"+px+"',leixing='"+leixing+"' where id=" + int.Parse(Request.QueryString["id"].ToString()).ToString() + "");
+            Response.Redirect("err.aspx?err=修改类型成功！马上跳转到类型页面！&errurl=" + my_b.tihuan("peizhi_table.aspx?classid=" + classid + "", "&", "fzw123"));
 
         }
         else
         {
-            my_c.genxin("insert into sl_peizhi(u1,classid,u2,u3,leixing) values('" + p + "'," + tc + ",'"+tl_+"','"+px+"','"+m+"')");
-            Response.Redirect("err.aspx?err=增加类型成功！马上跳转到类型增加页！&errurl=" + my_b.tihuan("peizhi_table_add.aspx?classid=" + tc + "", "&", "fzw123"));
+            my_c.genxin("insert into sl_peizhi(u1,classid,u2,u3,leixing) values('" + u1 + "'," + classid + ",'"+u2+"','"+px+"','"+leixing+"')");
+            Response.Redirect("err.aspx?err=增加类型成功！马上跳转到类型增加页！&errurl=" + my_b.tihuan("peizhi_table_add.aspx?classid=" + classid + "", "&", "fzw123"));
 
         }
     }
     protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
     {
-        int px = int.Parse(DropDownList1.SelectedItem.Value.ToString());
-        if (px == 0)
+        int classid = int.Parse(DropDownList1.SelectedItem.Value);
+        if (classid == 0)
         {
             Panel1.Visible = true;
             Panel2.Visible = false;
